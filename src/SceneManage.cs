@@ -114,9 +114,17 @@ public class SceneManage : MonoBehaviour
         downbtn = (RectTransform)Dirgui.Find("downBTN");
         rightbtn = (RectTransform)Dirgui.Find("rightBTN");
         leftbtn = (RectTransform)Dirgui.Find("LeftBTN");
+        // The inventory panel and its button sit under PlayerUi too; the button's two sprites are
+        // loaded by name.
+        InventoryPanel = gui.Find("InventoryPanel").GetComponent<Animator>();
+        inventorybutton = gui.Find("InventoryBTN").GetComponent<Button>();
+        InvntryShow = Resources.Load<Sprite>("InvntryShow");
+        InvntryHide = Resources.Load<Sprite>("InvntryHide");
         // HandlePlayerPos moves the camera only through this Animator's integer parameter
         // "CamMove". The controller needs a transition for every value set there.
         CamPosAnimator = GameObject.Find("Main Camera").transform.GetComponent<Animator>();
+        // Sitting and standing move this camera.
+        mainCam = GameObject.Find("Main Camera").transform;
       
 
         dboxAnim = GameObject.Find("dialogue").transform.GetComponent<Animator>();
