@@ -107,6 +107,20 @@ public static event setgui OnGuiSet;
 
     }
 
+    public void sitstand()
+    {
+        // One button: sits while standing, stands while sitting.
+        if (playerStanding == "stand")
+        {
+            playerStanding = "sit";
+        }
+        else
+        {
+            playerStanding = "stand";
+        }
+        direction = playerStanding;
+    }
+
     public void Dialogue(){
 
     }
