@@ -20,7 +20,8 @@ public class ResetExit : MonoBehaviour {
     
     // Use this for initialization
     void Start () {
-		
+        // A free player's Reset and exit put the milestone back to "1".
+        isfree = JsonUtility.FromJson<Playerstat>(PlayerPrefs.GetString("player")).milestone == "free";
 	}
     void Restarted(string mes)
     {
