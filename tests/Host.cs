@@ -60,6 +60,14 @@ public abstract class Host
 
     protected static void Run(float seconds) => Engine.Run(seconds);
 
+    /// <summary>Runs frames until the condition holds; the simulated seconds that took.</summary>
+    protected static float Until(Func<bool> done, float limit = 20f)
+    {
+        float start = Time.time;
+        while (!done() && Time.time - start < limit) Engine.Frame();
+        return Time.time - start;
+    }
+
     /// <summary>A camera tagged MainCamera at the origin, looking along +z.</summary>
     protected static Camera MainCamera(string name = "Main Camera")
     {
