@@ -63,6 +63,8 @@ public class DirectionHandle : MonoBehaviour
             else
             {
                 transform.Find("wall").gameObject.SetActive(true);
+                // The wrong way costs a life.
+                lifechange("decr");
 
                 StartCoroutine(RespawnCar());
             }
