@@ -100,7 +100,12 @@ public abstract class Host
         Input.touches = new UnityEngine.Touch[0];
     }
 
-    protected static void Enter(MonoBehaviour target, GameObject other) => target.gameObject.SendMessage("OnTriggerEnter", other.AddComponent<BoxCollider>());
+    /// <summary>The bus's trigger collider.</summary>
+    protected static Collider Bus(Transform parent = null) => Obj("colider", parent).AddComponent<BoxCollider>();
+
+    protected static void Enter(Component trigger, Collider other) => trigger.gameObject.SendMessage("OnTriggerEnter", other);
+
+    protected static void Exit(Component trigger, Collider other) => trigger.gameObject.SendMessage("OnTriggerExit", other);
 
     protected static bool Played(AudioSource source, AudioClip clip) => source.clip == clip && source.isPlaying;
 }
