@@ -350,6 +350,7 @@ public class Player : MonoBehaviour
                                     break;
                                 }
                                 live--;
+                                DecreaseLife("decr");
                                 speakOUt("wrong");
                                 break;
                             }
@@ -453,6 +454,7 @@ public class Player : MonoBehaviour
                         break;
                     }
                     live--;
+                    DecreaseLife("decr");
                     speakOUt("wrong");
                     break;
                 }
