@@ -343,7 +343,7 @@ public class Vocabmanager : MonoBehaviour {
     public void fadeIn(CanvasGroup target,float time)
     {
         panel.gameObject.SetActive(true);
-        StartCoroutine(fadeUI(target, panel.alpha, 1, time));
+        StartCoroutine(fadeUI(target, target.alpha, 1, time));
     }
     public void fadeout(CanvasGroup target, float time)
     {
