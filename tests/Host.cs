@@ -107,5 +107,16 @@ public abstract class Host
 
     protected static void Exit(Component trigger, Collider other) => trigger.gameObject.SendMessage("OnTriggerExit", other);
 
+    /// <summary>The three life icons under lifepanel and their manager.</summary>
+    protected static GameprogressManager Lives()
+    {
+        var panel = Obj("lifepanel").transform;
+        for (int i = 1; i < 4; i++) Ui<UnityEngine.UI.Image>("life" + i, panel);
+        return Script<GameprogressManager>("progress", g => (g.lifepanel, g.corr, g.incorr) = (panel, new Sprite(), new Sprite()));
+    }
+
+    protected static Sprite[] Icons(GameprogressManager lives) =>
+        Enumerable.Range(1, 3).Select(i => lives.lifepanel.Find("life" + i).GetComponent<UnityEngine.UI.Image>().sprite).ToArray();
+
     protected static bool Played(AudioSource source, AudioClip clip) => source.clip == clip && source.isPlaying;
 }

@@ -116,7 +116,7 @@ public class ShopTests : Host
     {
         BuildShop();
         Press(pad.sitstand);
-        Assert.Empty(dir.Cast<Transform>().Where(b => b.gameObject.activeSelf));
+        Assert.DoesNotContain(dir.Cast<Transform>(), b => b.gameObject.activeSelf);
         Assert.False(Clickable);
         Run(2.1f);
         Assert.Equal(-1f, cam.position.y, 1);

@@ -212,9 +212,7 @@ public class TerrainTests : Host
     {
         if (lives == null)
         {
-            var panel = Obj("lifepanel").transform;
-            for (int i = 1; i < 4; i++) Ui<Image>("life" + i, panel);
-            lives = Script<GameprogressManager>("progress", g => (g.lifepanel, g.corr, g.incorr) = (panel, new Sprite(), new Sprite()));
+            lives = Lives();
             (car, respawn) = (Obj("bus3").transform, Obj("respawn").transform);
             respawn.position = new Vector3(4, 0, -9);
         }
@@ -227,8 +225,6 @@ public class TerrainTests : Host
     }
 
     bool Shows(Component branch, string part) => branch.transform.Find(part).gameObject.activeSelf;
-
-    Sprite[] Icons => Enumerable.Range(1, 3).Select(i => lives.lifepanel.Find("life" + i).GetComponent<Image>().sprite).ToArray();
 
     [Fact]
     public void A_route_point_captions_announces_and_plays_its_direction()
@@ -289,7 +285,7 @@ public class TerrainTests : Host
 
         Enter(right, bus);
         Assert.True(Shows(right, "wall"));
-        Assert.Same(lives.incorr, Icons[2]);
+        Assert.Same(lives.incorr, Icons(lives)[2]);
         Run(0.9f);
         Assert.Equal(new Vector3(30, 0, 30), car.position);
         Run(0.2f);
@@ -303,18 +299,18 @@ public class TerrainTests : Host
     {
         var right = Branch("right");
         Engine.Frame();
-        Assert.All(Icons, icon => Assert.Same(lives.corr, icon));
+        Assert.All(Icons(lives), icon => Assert.Same(lives.corr, icon));
 
         var expected = new[] { lives.corr, lives.corr, lives.corr };
         for (int lost = 2; lost >= 0; lost--)
         {
             Enter(right, Bus());
             expected[lost] = lives.incorr;
-            Assert.Equal(expected, Icons);
+            Assert.Equal(expected, Icons(lives));
         }
         lives.decreaseLife("decr");
         lives.decreaseLife("inc");
-        Assert.Equal(expected, Icons);
+        Assert.Equal(expected, Icons(lives));
     }
 
     [Fact]
