@@ -247,18 +247,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool on = true;
-
-        public bool enabled
-        {
-            get => on;
-            set
-            {
-                if (on == value) return;
-                on = value;
-                if (this is MonoBehaviour b && b.awake && gameObject.activeInHierarchy) b.Call(value ? "OnEnable" : "OnDisable");
-            }
-        }
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour
@@ -380,7 +369,7 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
 
         /// <summary>Keeps the world position and rotation unless told otherwise.</summary>
         public void SetParent(Transform p, bool worldPositionStays = true)

@@ -115,7 +115,7 @@ namespace UnityEngine
         public static int width = 800, height = 600;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Stationary, Ended }
 
     public struct Touch
     {
