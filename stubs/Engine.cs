@@ -157,8 +157,6 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component, new()
         {
             var c = Attach(new T());
-            if (c is EventSystems.UIBehaviour && !(transform is RectTransform))
-                transform = transform.MoveTo(Attach(new RectTransform()));
             if (c is MonoBehaviour b && activeInHierarchy)
             {
                 b.awake = true;
@@ -168,10 +166,13 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>A UI component gives its object a RectTransform.</summary>
         T Attach<T>(T c) where T : Component
         {
             c.gameObject = this;
             components.Add(c);
+            if (c is EventSystems.UIBehaviour && !(transform is RectTransform))
+                transform = transform.MoveTo(Attach(new RectTransform()));
             return c;
         }
 
@@ -193,12 +194,7 @@ namespace UnityEngine
             copy.transform.localRotation = transform.localRotation;
             copy.transform.localScale = transform.localScale;
             copy.transform.SetParent(parent, false);
-            foreach (var c in components.Where(c => !(c is Transform)))
-            {
-                var cc = copy.Attach(c.Copy());
-                if (cc is EventSystems.UIBehaviour && !(copy.transform is RectTransform))
-                    copy.transform = copy.transform.MoveTo(copy.Attach(new RectTransform()));
-            }
+            foreach (var c in components.Where(c => !(c is Transform))) copy.Attach(c.Copy());
             foreach (var child in transform.children) child.gameObject.Clone(copy.transform);
             return copy;
         }
