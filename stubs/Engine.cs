@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -269,7 +268,8 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) =>
             Engine.invocations.RemoveAll(i => i.owner == (object)this && i.method == methodName);
 
-        /// <summary>Calls the named method with these arguments, if this script has one.</summary>
+        /// <summary>Calls the named method with these arguments, if this script has one; as in Unity, an
+        /// exception it throws is logged and the caller goes on.</summary>
         internal void Call(string methodName, params object[] args)
         {
             var key = (GetType(), methodName, args.Length);
@@ -282,9 +282,11 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                Log(e.InnerException);
             }
         }
+
+        internal void Log(Exception e) => Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + GetType().Name + ")");
     }
 
     sealed class Routine
@@ -303,9 +305,19 @@ namespace UnityEngine
 
         internal bool Due => yieldFrame < Engine.frame && Engine.now + 1e-6 >= resumeAt;
 
+        /// <summary>A step that throws is logged and ends the routine, as in Unity.</summary>
         internal void Advance()
         {
-            if (owner.destroyed || !body.MoveNext())
+            bool more = false;
+            try
+            {
+                more = !owner.destroyed && body.MoveNext();
+            }
+            catch (Exception e)
+            {
+                owner.Log(e);
+            }
+            if (!more)
             {
                 Engine.routines.Remove(this);
                 return;

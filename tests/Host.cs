@@ -100,6 +100,19 @@ public abstract class Host
         Input.touches = new UnityEngine.Touch[0];
     }
 
+    /// <summary>The terrain scene's TerrainLevel with its boxes, texts, car and barn camera.</summary>
+    protected static TerrainLevel Terrain()
+    {
+        var barn = Obj("BarnCam");
+        barn.SetActive(false);
+        return Script<TerrainLevel>("TerrainLevel", t =>
+        {
+            (t.dBox, t.cardBox) = (Obj("dbox").AddComponent<Animator>(), Obj("carbox").AddComponent<Animator>());
+            (t.DboxText, t.carboxText) = (Ui<UnityEngine.UI.Text>("dboxText", null), Ui<UnityEngine.UI.Text>("carboxText", null));
+            (t.car, t.BarnCam, t.speaker, t.terrainbg) = (Obj("car").transform, barn.transform, Speaker(), Clip("terrainbg", 60));
+        });
+    }
+
     /// <summary>The bus's trigger collider.</summary>
     protected static Collider Bus(Transform parent = null) => Obj("colider", parent).AddComponent<BoxCollider>();
 

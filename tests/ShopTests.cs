@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -203,7 +204,12 @@ public class ShopTests : Host
         Assert.False(Played(speaker, done));
         Run(0.2f);
         Assert.True(Played(speaker, done));
+        TerrainLevel terrain = null;
+        SceneManager.sceneLoaded += scene => terrain = Terrain();
         Assert.InRange(Until(() => ActiveScene == "terrain"), 3.8f, 4.1f);
+        Run(0.1f);
+        Assert.Null(GameObject.Find("scenemanager"));
+        Assert.Equal("Drive to the barn now.", terrain.carboxText.text);
     }
 
     [Fact]

@@ -44,14 +44,7 @@ public class TerrainTests : Host
     {
         Save("L1", milestone);
         Obj("scenemanager");
-        var barn = Obj("BarnCam");
-        barn.SetActive(false);
-        return Script<TerrainLevel>("TerrainLevel", t =>
-        {
-            (t.dBox, t.cardBox) = (Obj("dbox").AddComponent<Animator>(), Obj("carbox").AddComponent<Animator>());
-            (t.DboxText, t.carboxText) = (Ui<Text>("dboxText", null), Ui<Text>("carboxText", null));
-            (t.car, t.BarnCam, t.speaker, t.terrainbg) = (Obj("car").transform, barn.transform, Speaker(), Clip("terrainbg", 60));
-        });
+        return Terrain();
     }
 
     Transform bus, tools, colliders, race;
