@@ -1,6 +1,8 @@
 // Stand-in for Unity's sound, animation and art types (UnityEngine), not Unity itself. Nothing is heard
 // or drawn: a source remembers the clip it plays and for how long, an animator its parameters.
+using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -52,13 +54,17 @@ namespace UnityEngine
         public float alpha = 1f;
     }
 
-    /// <summary>No asset database here: each name loads one blank placeholder of the asked type.</summary>
+    /// <summary>Finds an asset by its path, without the extension, in the Resources folder the build copies
+    /// beside the program; nothing is decoded: a name found loads one blank object of the asked type, and
+    /// a name not found loads null.</summary>
     public static class Resources
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
         public static T Load<T>(string path) where T : Object, new()
         {
+            var folder = Path.GetDirectoryName(Path.Combine(AppContext.BaseDirectory, "Resources", path));
+            if (!Directory.Exists(folder) || Directory.GetFiles(folder, Path.GetFileName(path) + ".*").Length == 0) return null;
             if (!loaded.TryGetValue(path, out var o)) loaded[path] = o = new T { name = path };
             return (T)o;
         }

@@ -113,7 +113,9 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original)
         {
-            var clone = original.Clone(null);
+            var copies = new Dictionary<Object, Object>();
+            var clone = original.Clone(null, copies);
+            foreach (var c in copies.Values.OfType<Component>()) c.Remap(copies);
             clone.name = original.name + "(Clone)";
             if (clone.activeInHierarchy) Engine.Activate(clone, true);
             return clone;
@@ -186,15 +188,17 @@ namespace UnityEngine
         public static GameObject Find(string name) =>
             Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
-        internal GameObject Clone(Transform parent)
+        /// <summary>Copies this hierarchy and records each object and component's copy.</summary>
+        internal GameObject Clone(Transform parent, Dictionary<Object, Object> copies)
         {
             var copy = new GameObject(name) { tag = tag, selfActive = selfActive };
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
             copy.transform.localScale = transform.localScale;
             copy.transform.SetParent(parent, false);
-            foreach (var c in components.Where(c => !(c is Transform))) copy.Attach(c.Copy());
-            foreach (var child in transform.children) child.gameObject.Clone(copy.transform);
+            foreach (var c in components.Where(c => !(c is Transform))) copies[c] = copy.Attach(c.Copy());
+            (copies[this], copies[transform]) = (copy, copy.transform);
+            foreach (var child in transform.children) child.gameObject.Clone(copy.transform, copies);
             return copy;
         }
 
@@ -231,6 +235,23 @@ namespace UnityEngine
             var c = (Component)MemberwiseClone();
             if (c is MonoBehaviour b) b.awake = b.started = false;
             return c;
+        }
+
+        /// <summary>Points this copy's references (fields and arrays of them) into the copied hierarchy at their
+        /// copies, as Unity's Instantiate does; references to anything outside stay.</summary>
+        internal void Remap(Dictionary<Object, Object> copies)
+        {
+            const BindingFlags own = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (var t = GetType(); t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(own))
+                {
+                    if (f.GetValue(this) is Object o && copies.TryGetValue(o, out var copy)) f.SetValue(this, copy);
+                    if (!(f.GetValue(this) is Object[] array)) continue;
+                    array = (Object[])array.Clone();
+                    for (int i = 0; i < array.Length; i++)
+                        if ((object)array[i] != null && copies.TryGetValue(array[i], out var item)) array[i] = item;
+                    f.SetValue(this, array);
+                }
         }
 
         internal override void Kill()

@@ -164,14 +164,19 @@ public class MenuTests : Host
     }
 
     [Fact]
-    public void Menu_loader_adds_a_copy_of_the_menu()
+    public void Menu_loader_adds_a_copy_of_the_menu_that_works_on_its_own_objects()
     {
         var ui = Obj("MenuUI");
-        Obj("Button", ui.transform);
+        var cams = new[] { Obj("front", ui.transform), Obj("back", ui.transform) };
+        var label = Ui<Text>("label", ui.transform);
+        Script<CameraSwitch>("switch", s => { s.objects = cams; s.text = label; }, ui.transform);
         Script<MenuSceneLoader>("loader", l => l.menuUI = ui);
-        var copy = GameObject.Find("MenuUI(Clone)");
-        Assert.NotNull(copy.transform.Find("Button"));
-        Assert.NotSame(ui, copy);
+        var copy = GameObject.Find("MenuUI(Clone)").transform;
+        copy.Find("switch").GetComponent<CameraSwitch>().NextCamera();
+        Assert.Equal("back", copy.Find("label").GetComponent<Text>().text);
+        Assert.Equal((false, true), (copy.Find("front").gameObject.activeSelf, copy.Find("back").gameObject.activeSelf));
+        Assert.Equal("front", label.text);
+        Assert.True(cams.All(c => c.activeSelf));
     }
 
     [Fact]

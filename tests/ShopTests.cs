@@ -106,9 +106,11 @@ public class ShopTests : Host
         var button = ui.Find("InventoryBTN").GetComponent<Image>();
         pad.ShowInventory();
         Assert.Equal(1, inventory.GetInteger("set"));
+        Assert.Equal("InvntryHide", button.sprite.name);
         Assert.Same(Resources.Load<Sprite>("InvntryHide"), button.sprite);
         pad.ShowInventory();
         Assert.Equal(0, inventory.GetInteger("set"));
+        Assert.Equal("InvntryShow", button.sprite.name);
         Assert.Same(Resources.Load<Sprite>("InvntryShow"), button.sprite);
     }
 
