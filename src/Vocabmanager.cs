@@ -148,8 +148,8 @@ public class Vocabmanager : MonoBehaviour {
 
 
     /// <summary>
-    /// Answer check keyed by localtarget. Branches left empty play nothing; only wrongChoice gives
-    /// feedback.
+    /// Answer check keyed by localtarget. A wrong answer plays glossyFail through wrongChoice, the
+    /// right Barn answer plays success; branches left empty play nothing.
     /// </summary>
     public void rectifyClickbtn0()
     {
@@ -159,7 +159,8 @@ public class Vocabmanager : MonoBehaviour {
         }
         else if (localtarget == "Barn")
         {
-
+            canvasSpeaker.clip = success;
+            canvasSpeaker.Play();
         }
         else if(localtarget == "Field")
         {

@@ -196,7 +196,7 @@ public class OtherSceneTests : Host
                 return picture;
             }
             (v.pegasusOne, v.pegasusTwo, v.pegasuscottage, v.pegasusfield, v.pegasushedge) = (Hidden("barn"), Obj("barn2"), Hidden("cottage"), Hidden("field"), Hidden("hedge"));
-            (v.barn, v.pond, v.cottage, v.field, v.hedge, v.glossyFail) = (Clip("barn"), Clip("pond"), Clip("cottage"), Clip("field"), Clip("hedge"), Clip("fail"));
+            (v.barn, v.pond, v.cottage, v.field, v.hedge, v.glossyFail, v.success) = (Clip("barn"), Clip("pond"), Clip("cottage"), Clip("field"), Clip("hedge"), Clip("fail"), Clip("success"));
             (v.mainspeaker, v.canvasSpeaker, v.vocabText) = (Speaker(), Speaker("canvas"), Ui<Text>("word", null));
             (v.panel, v.btn0, v.btn1, v.btn2) = (Group("Panel", 0), Group("btn0", 0), Group("btn1", 0), Group("btn2", 0));
             v.panel.gameObject.SetActive(false);
@@ -234,6 +234,11 @@ public class OtherSceneTests : Host
         Assert.Equal("Hedge", words.btn2.transform.Find("Text").GetComponent<Text>().text);
         Assert.True(words.pegasusTwo.activeSelf);
         Assert.False(words.pegasusOne.activeSelf);
+
+        words.rectifyClickbtn2();
+        Assert.True(Played(words.canvasSpeaker, words.glossyFail));
+        words.rectifyClickbtn0();
+        Assert.True(Played(words.canvasSpeaker, words.success));
     }
 
     Dialogue dialogue;
