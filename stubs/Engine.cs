@@ -142,7 +142,7 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public bool activeSelf => selfActive;
-        public bool activeInHierarchy => selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         /// <summary>Awake on first activation, OnEnable / OnDisable on each change, down the hierarchy.</summary>
         public void SetActive(bool value)
@@ -244,14 +244,14 @@ namespace UnityEngine
             const BindingFlags own = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (var t = GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(own))
-                {
                     if (f.GetValue(this) is Object o && copies.TryGetValue(o, out var copy)) f.SetValue(this, copy);
-                    if (!(f.GetValue(this) is Object[] array)) continue;
-                    array = (Object[])array.Clone();
-                    for (int i = 0; i < array.Length; i++)
-                        if ((object)array[i] != null && copies.TryGetValue(array[i], out var item)) array[i] = item;
-                    f.SetValue(this, array);
-                }
+                    else if (f.GetValue(this) is Object[] array)
+                    {
+                        array = (Object[])array.Clone();
+                        for (int i = 0; i < array.Length; i++)
+                            if ((object)array[i] != null && copies.TryGetValue(array[i], out var item)) array[i] = item;
+                        f.SetValue(this, array);
+                    }
         }
 
         internal override void Kill()
@@ -396,7 +396,7 @@ namespace UnityEngine
 
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
-        public Vector3 localScale = Vector3.one;
+        internal Vector3 localScale = Vector3.one;
 
         public Transform parent => parentTransform;
 
@@ -443,7 +443,6 @@ namespace UnityEngine
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 
         public Transform GetChild(int index) => children[index];
-        public int childCount => children.Count;
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         internal Transform MoveTo(Transform t)
