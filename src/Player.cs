@@ -284,10 +284,10 @@ public class Player : MonoBehaviour
     
 
     /// <summary>
-    /// Input is polled in FixedUpdate, so a touch phase that lasts one frame can fall between
-    /// physics steps.
+    /// Input is polled once a frame, after Update, so a touch phase that lasts one frame is always
+    /// seen and counted once.
     /// </summary>
-    void FixedUpdate()
+    void LateUpdate()
     {
 
         // Only single-finger input counts; two or more touches are ignored.
@@ -299,7 +299,7 @@ public class Player : MonoBehaviour
             acumilatedTime += touch.deltaTime;
 
 
-            // After 2 s of holding, a raycast is logged on every physics step until release.
+            // After 2 s of holding, a raycast is logged on every frame until release.
             if (acumilatedTime >= holdTime)
             {
                 if (Physics.Raycast(Camera.main.ScreenPointToRay(touch.position), out hit))
@@ -366,6 +366,11 @@ public class Player : MonoBehaviour
 
 
         }
+        else
+        {
+            // No finger, or a second one, ends the touch being timed.
+            acumilatedTime = 0;
+        }
 
 
     }
@@ -430,7 +435,7 @@ public class Player : MonoBehaviour
     public AudioClip wrong;
     private float pickdistance;
     /// <summary>
-    /// Same rule as the tap path in FixedUpdate, but only for hits closer than pickdistance; at
+    /// Same rule as the tap path in LateUpdate, but only for hits closer than pickdistance; at
     /// pickdistance 0 nothing qualifies.
     /// </summary>
     public void pickupOrpush(GameObject GO, string GOname, float distance)

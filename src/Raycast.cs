@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Logs touches only: a tap shorter than 0.9 s logs the hit, and a hold of 2 s or more logs the hit
-/// on every physics step until release.
+/// on every frame until release.
 /// </summary>
 public class Raycast : MonoBehaviour
 {
@@ -16,7 +16,8 @@ public class Raycast : MonoBehaviour
     private float acumilatedTime;
     private RaycastHit hit;
     private float holdTime = 2f;
-    void FixedUpdate()
+    // Touches are read once a frame, as Input updates them, so no release is missed and no delta counted twice.
+    void Update()
     {
 
         // A single '&' evaluates both sides; the result matches '&&' here because neither side has
@@ -54,6 +55,11 @@ public class Raycast : MonoBehaviour
             }
 
 
+        }
+        else
+        {
+            // No finger, or a second one, ends the touch being timed.
+            acumilatedTime = 0;
         }
 
 

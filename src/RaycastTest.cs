@@ -7,16 +7,16 @@ using UnityEngine.UI;
 using System;
 
 /// <summary>
-/// Reads touch input each physics step: a hold of holdTime seconds on an object shows its info
-/// panel, and a short tap collects it if it is in the current order.
+/// Reads touch input each frame: a hold of holdTime seconds on an object shows its info panel
+/// once, and a short tap collects it if it is in the current order.
 /// </summary>
 public class RaycastTest : MonoBehaviour {
 
    
     
     /// <summary>
-    /// Sums touch.deltaTime over the frames of one touch. It is reset only when the touch ends, so
-    /// a held finger keeps growing it.
+    /// Sums touch.deltaTime over the frames of one touch. It is reset when the touch ends or no
+    /// single finger is down, so a held finger keeps growing it.
     /// </summary>
     float acumilatedTime;
    
@@ -157,19 +157,18 @@ public class RaycastTest : MonoBehaviour {
     }
 
    
-    void FixedUpdate()
+    void Update()
     {
-         // Handles exactly one finger. While two or more fingers are down, acumilatedTime is
-         // neither updated nor reset.
+         // Handles exactly one finger. With none, or two or more, acumilatedTime is reset.
          if (Input.touchCount > 0 && Input.touchCount < 2)
         {
             Touch touch = Input.GetTouch(0);
             acumilatedTime = acumilatedTime + touch.deltaTime;
 
 
-            // Once the hold threshold is passed this fires on every later physics step until the
-            // finger lifts. That restarts the panel and its hide coroutine again and again.
-            if (acumilatedTime >= holdTime)
+            // Fires once, in the frame the hold threshold is passed, so the panel, its clip and
+            // its hide coroutine start once per hold.
+            if (acumilatedTime >= holdTime && acumilatedTime - touch.deltaTime < holdTime)
             {
                 Ray ray = Camera.main.ScreenPointToRay(touch.position);
 
@@ -223,6 +222,10 @@ public class RaycastTest : MonoBehaviour {
                 // Reset on every release, so the next touch starts timing from zero.
                 acumilatedTime = 0;
             }
+        }
+        else
+        {
+            acumilatedTime = 0;
         }
 
 
@@ -625,9 +628,8 @@ public class RaycastTest : MonoBehaviour {
                 {
                     print("order ok");
                     var count = 0;
-                    // Removing an item during foreach would invalidate the enumerator, so each
-                    // path breaks right after the first element. That means only order[0] is ever
-                    // checked, and a listed item that is not first does nothing.
+                    // Removing an item during foreach would invalidate the enumerator, so the
+                    // match breaks right after removing it; other entries are passed over.
                     foreach (var item in order)
                     {
                         if (item == Objname)
@@ -653,8 +655,6 @@ public class RaycastTest : MonoBehaviour {
 
                             break;
                         }
-
-                        break;
                     }
 
                 }

@@ -16,8 +16,9 @@ namespace UnityEngine
         internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<Invocation> invocations = new List<Invocation>();
         internal static readonly List<Object> doomed = new List<Object>();
-        internal static double now;
+        internal static double now, physicsNow;
         internal static int frame;
+        const float fixedStep = 0.02f;
 
         /// <summary>Starts from a clean engine whose build holds these scenes; the first is active.</summary>
         public static void Reset(params string[] sceneNames)
@@ -26,7 +27,7 @@ namespace UnityEngine
             routines.Clear();
             invocations.Clear();
             doomed.Clear();
-            now = 0;
+            now = physicsNow = 0;
             frame = 0;
             Time.deltaTime = 0;
             Time.timeScale = 1;
@@ -42,7 +43,8 @@ namespace UnityEngine
             SpeechRecognizer.Destroy();
         }
 
-        /// <summary>Runs one frame of the given length in seconds.</summary>
+        /// <summary>Runs one frame of the given length in seconds; as in Unity, FixedUpdate runs once per
+        /// 0.02 s of simulated time, so a frame may hold several physics steps or none.</summary>
         public static void Frame(float step = 0.02f)
         {
             frame++;
@@ -50,14 +52,17 @@ namespace UnityEngine
             now += Time.deltaTime;
             foreach (var b in Live())
                 if (!b.started) { b.started = true; b.Call("Start"); }
-            foreach (var b in Live())
-                if (b.started) b.Call("FixedUpdate");
+            for (; physicsNow + fixedStep <= now + 1e-6; physicsNow += fixedStep)
+                foreach (var b in Live())
+                    if (b.started) b.Call("FixedUpdate");
             foreach (var b in Live())
                 if (b.started) b.Call("Update");
             foreach (var r in routines.ToList())
                 if (!r.endOfFrame && r.Due) r.Advance();
             foreach (var i in invocations.ToList())
                 if (i.Due) i.Fire();
+            foreach (var b in Live())
+                if (b.started) b.Call("LateUpdate");
             foreach (var r in routines.Where(r => r.endOfFrame).ToList())
                 r.Advance();
             foreach (var o in doomed.ToList()) o.Kill();

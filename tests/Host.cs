@@ -86,17 +86,17 @@ public abstract class Host
         return go;
     }
 
-    /// <summary>One finger on the screen centre for this long, then lifted.</summary>
-    protected static void Touch(float seconds)
+    /// <summary>One finger on the screen centre for this long, in frames of this length, then lifted.</summary>
+    protected static void Touch(float seconds, float frame = 0.1f)
     {
         var centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
-        for (float held = 0.1f; held < seconds; held += 0.1f)
+        for (float held = frame; held < seconds; held += frame)
         {
-            Input.touches = new[] { new UnityEngine.Touch { position = centre, phase = TouchPhase.Stationary, deltaTime = 0.1f } };
-            Engine.Frame(0.1f);
+            Input.touches = new[] { new UnityEngine.Touch { position = centre, phase = TouchPhase.Stationary, deltaTime = frame } };
+            Engine.Frame(frame);
         }
-        Input.touches = new[] { new UnityEngine.Touch { position = centre, phase = TouchPhase.Ended, deltaTime = 0.1f } };
-        Engine.Frame(0.1f);
+        Input.touches = new[] { new UnityEngine.Touch { position = centre, phase = TouchPhase.Ended, deltaTime = frame } };
+        Engine.Frame(frame);
         Input.touches = new UnityEngine.Touch[0];
     }
 

@@ -346,10 +346,15 @@ public class OtherSceneTests : Host
             Assert.Contains("cratelong touch", log.ToString());
 
             log.GetStringBuilder().Clear();
-            var finger = new UnityEngine.Touch { position = new Vector2(400, 300), phase = TouchPhase.Ended, deltaTime = 0.1f };
+            var finger = new UnityEngine.Touch { position = new Vector2(400, 300), phase = TouchPhase.Stationary, deltaTime = 0.1f };
+            Input.touches = new[] { finger };
+            Run(0.2f);
+            finger.phase = TouchPhase.Ended;
             Input.touches = new[] { finger, finger };
             Engine.Frame();
             Assert.DoesNotContain("crate", log.ToString());
+            Touch(0.01f, 0.01f);
+            Assert.Contains("tapped", log.ToString());
         }
         finally
         {

@@ -234,16 +234,29 @@ public class ShopTests : Host
     }
 
     [Fact]
+    public void A_listed_item_behind_the_first_order_is_taken_too()
+    {
+        BuildShop();
+        picker.order.Insert(0, "napkin");
+        var item = Item("hardhat", 3);
+        Touch(0.1f);
+        Assert.False(item);
+        Assert.True(Played(speaker, hardhat));
+        Assert.Equal(new[] { "napkin" }, picker.order);
+    }
+
+    [Fact]
     public void Holding_an_item_shows_its_info_for_six_seconds()
     {
         BuildShop();
         Item("napkin", 3);
-        Touch(2.3f);
+        Touch(3.5f);
         var shown = info.Find("Obj").Find("napkin").gameObject;
         Assert.True(info.gameObject.activeSelf && shown.activeSelf);
         Assert.Equal("N A P K I N", picker.InfoPanellText.text);
         Assert.Same(napkin, picker.infoimage.sprite);
-        Assert.True(Played(speaker, napkinVoice));
+        Assert.Same(napkinVoice, speaker.clip);
+        Assert.False(speaker.isPlaying);
         Assert.False(ui.gameObject.activeSelf);
 
         Run(6f);

@@ -184,7 +184,7 @@ public class TerrainTests : Host
         Assert.False(first);
         Assert.Equal(new[] { "box" }, picker.order);
         Assert.Equal("1", Record.milestone);
-        Touch(0.1f);
+        Touch(0.01f, 0.01f);
         Assert.Equal(("2", "terrain"), (Record.milestone, ActiveScene));
         Assert.False(picker);
     }
