@@ -70,6 +70,11 @@ public class Autopilot : MonoBehaviour
         AnimationCallName.onobjcall += callobject;
     }
 
+    private void OnDisable()
+    {
+        AnimationCallName.onobjcall -= callobject;
+    }
+
     /// <summary>
     /// Starts the items one after another: the first after 2 seconds, then one every 3.5 seconds.
     /// The seventh and last starts at 2 + 6 × 3.5 = 23 seconds.

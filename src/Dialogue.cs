@@ -47,10 +47,13 @@ public class Dialogue : MonoBehaviour {
 	
 
 	void OnEnable(){
-		// Subscribed here but never unsubscribed, so the static events keep a reference after this
-		// object is destroyed.
+		// Subscribed here and removed in OnDisable, so a destroyed dialogue no longer hears results.
 		SpeechRecognizerDemoSceneManager.Onresult += getAnswer;
 		SpeechRecognizerDemoSceneManager.Onmes += getStat;
+	}
+	void OnDisable(){
+		SpeechRecognizerDemoSceneManager.Onresult -= getAnswer;
+		SpeechRecognizerDemoSceneManager.Onmes -= getStat;
 	}
 	/// <summary>
 	/// A null result means no recognition; only non-null results drive the conversation.

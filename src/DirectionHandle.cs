@@ -31,6 +31,11 @@ public class DirectionHandle : MonoBehaviour
         directionTrigger.ondirect += new directionTrigger.direct(handlecorrectpath);
     }
 
+    private void OnDisable()
+    {
+        directionTrigger.ondirect -= new directionTrigger.direct(handlecorrectpath);
+    }
+
     private void handlecorrectpath(string msg)
     {
         this.msg = msg;

@@ -48,6 +48,12 @@ public class GameprogressManager : MonoBehaviour
         // update.
         Player.onwronchoice += new Player.Wrongchoice(decreaseLife);
     }
+    private void OnDisable()
+    {
+        // Let go of the static events, so a destroyed manager no longer handles them.
+        DirectionHandle.onlifechange -= new DirectionHandle.lifehandle(handlelife);
+        Player.onwronchoice -= new Player.Wrongchoice(decreaseLife);
+    }
     public void decreaseLife(string decOrInc)
     {
         print("gameprogress" + decOrInc);

@@ -157,6 +157,16 @@ public class SceneManage : MonoBehaviour
 
     }
 
+    void OnDisable()
+    {
+        // Removed again, so a re-enabled manager handles each message once and a destroyed one
+        // not at all.
+        ResetExit.OnRestart -= restarted;
+        RaycastTest.OnRestart -= restarted;
+        UiManager.OnPoschange -= HandlePlayerPos;
+        UiManager.OnGuiSet -= HandleGui;
+    }
+
     void HandleGui(string order) {
         // Only "SInv" and "HInv" are handled; any other order is ignored. The button sprite is
         // swapped to show the action the next press will take.

@@ -17,6 +17,11 @@ public class SpeechRecognizerDemoSceneManager : MonoBehaviour
         Dialogue.ongettingSpeech += handleSpeech;
     }
 
+    void OnDisable()
+    {
+        Dialogue.ongettingSpeech -= handleSpeech;
+    }
+
     void handleSpeech(string mode)
     {
         switch (mode)

@@ -19,7 +19,8 @@ public class VRpoint : MonoBehaviour
     
     private void Awake()
     {
-        // Kept across scene loads, so the checkpoint and its event handlers survive.
+        // Kept across scene loads, so the checkpoint and its event handlers survive, until a
+        // "terrain" restart reloads the race with checkpoints of its own.
         DontDestroyOnLoad(gameObject);
     }
 
@@ -75,11 +76,20 @@ public class VRpoint : MonoBehaviour
         VRscor.OnRestart += cancelTalkInREstart;
     }
 
+    private void OnDisable()
+    {
+        // Removed while inactive, so handlers do not pile up when the checkpoint is enabled again.
+        VRcheckPass.Onchoice -= VRcheckPassed;
+        ResetExit.OnRestart -= cancelTalkInREstart;
+        VRscor.OnRestart -= cancelTalkInREstart;
+    }
+
     private void cancelTalkInREstart(string mes)
     {
         if(mes == "terrain")
         {
             CancelInvoke();
+            Destroy(gameObject);
         }
     }
 

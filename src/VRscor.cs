@@ -27,6 +27,7 @@ public class VRscor : MonoBehaviour
 	public int points;
 	public delegate void restart(string mes);
 	public static event restart OnRestart;
+	static VRscor kept;
 	void Restarted(string mes)
 	{
 		OnRestart(mes);
@@ -34,12 +35,23 @@ public class VRscor : MonoBehaviour
 	void Awake()
 	{
 		// Kept across scene loads, so life and points carry over the reload, while the scene
-		// objects cached below come back null and are looked up again.
+		// objects cached below come back null and are looked up again. The reloaded scene's own
+		// score script leaves at once, so each result is scored once.
+		if (kept)
+		{
+			Destroy(this);
+			return;
+		}
+		kept = this;
 		DontDestroyOnLoad(gameObject);
 	}
 	void OnEnable()
 	{
 		VRpoint.Onpass += score;
+	}
+	void OnDisable()
+	{
+		VRpoint.Onpass -= score;
 	}
 	void score(string mes)
 	{
@@ -93,6 +105,8 @@ public class VRscor : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
+		// The restarted run has both lives again.
+		life = 2;
 	}
 
 }

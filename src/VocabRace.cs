@@ -14,6 +14,10 @@ public class VocabRace : MonoBehaviour {
     {
         VocabRacePOint.Onchoice += handlelife;
     }
+    private void OnDisable()
+    {
+        VocabRacePOint.Onchoice -= handlelife;
+    }
     /// <summary>
     /// "cor" adds 1; "incor" takes 3 and floors at 0, so 2 becomes 0. Other strings are ignored.
     /// </summary>

@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Checkpoint before the lanes. On bus entry it repeats the word of its flagged lane. On any lane
-/// hit it stops, hides Right and Left, and raises "cor" or "incor" for VocabRace.
+/// Checkpoint before the lanes. On bus entry it repeats the word of its flagged lane. On the next
+/// lane hit it stops, hides Right and Left, and raises "cor" or "incor" for VocabRace.
 /// </summary>
 public class VocabRacePOint : MonoBehaviour {
 
@@ -29,6 +29,7 @@ public class VocabRacePOint : MonoBehaviour {
 
 
     string targetToCall;
+    private bool entered;
 
     public Transform parent  ;
 
@@ -61,6 +62,7 @@ public class VocabRacePOint : MonoBehaviour {
             // First spoken after 0.1 s, then every 4 s until a choice arrives. CancelInvoke in
             // handlechoice stops every pending repeat.
             InvokeRepeating("speakOrder", 0.1f, 4f);
+            entered = true;
         }
         
 
@@ -92,9 +94,13 @@ public class VocabRacePOint : MonoBehaviour {
 
     private void OnEnable()
     {
-        // Every enabled point subscribes, so each one handles every lane hit and raises its own
-        // result.
+        // Every enabled point subscribes, but only the one the bus has entered judges a lane hit.
         Vocabracechoices.Onchoice += handlechoice;// += to subscribe an event
+    }
+
+    private void OnDisable()
+    {
+        Vocabracechoices.Onchoice -= handlechoice;
     }
 
     public delegate void choice(string RightLeftMiddle);
@@ -106,6 +112,9 @@ public class VocabRacePOint : MonoBehaviour {
     }
     void handlechoice(string RightLeftMiddle,string objname )
     {
+        // Lane hits before the bus enters this point, or after it has judged one, are ignored.
+        if (!entered) return;
+        entered = false;
 
         CancelInvoke("speakOrder");
         removepoints();

@@ -207,10 +207,19 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>As in Unity, an active object's scripts get OnDisable when it is destroyed or its
+        /// scene unloads.</summary>
         internal override void Kill()
         {
+            if (destroyed) return;
+            if (activeInHierarchy) Engine.Activate(this, false);
+            Remove();
+        }
+
+        void Remove()
+        {
             base.Kill();
-            foreach (var child in transform.children.ToList()) child.gameObject.Kill();
+            foreach (var child in transform.children.ToList()) child.gameObject.Remove();
             foreach (var c in components) c.destroyed = true;
             transform.parent?.children.Remove(transform);
             Engine.objects.Remove(this);
@@ -259,8 +268,10 @@ namespace UnityEngine
                     }
         }
 
+        /// <summary>A destroyed script that is on gets OnDisable, as in Unity.</summary>
         internal override void Kill()
         {
+            if (!destroyed && this is MonoBehaviour b && b.enabled && gameObject.activeInHierarchy) b.Call("OnDisable");
             base.Kill();
             gameObject.components.Remove(this);
         }

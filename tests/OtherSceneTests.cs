@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using ProBuilder2.Common;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.SceneUtils;
 using Xunit;
@@ -122,6 +123,11 @@ public class OtherSceneTests : Host
         Assert.True(Played(pilot.scenespeaker, pilot.bread));
         Script<AnimationCallName>("water3").gameObject.SendMessage("sendobjName");
         Assert.True(Played(pilot.scenespeaker, pilot.water));
+
+        SceneManager.LoadScene("sc2");
+        Engine.Frame();
+        Script<AnimationCallName>("bread1").gameObject.SendMessage("sendobjName");
+        Assert.Same(pilot.water, pilot.scenespeaker.clip);
     }
 
     [Fact]
@@ -299,11 +305,17 @@ public class OtherSceneTests : Host
         Assert.False(canvas.Find("ques").gameObject.activeSelf);
         Say("50", "fifteen", "15");
         Assert.Equal(("good, see you later", "by"), (AiText, dialogue.intent));
+        var oldText = canvas.Find("ai_text").GetComponent<Text>();
         Say("goodbye", "good bye", "bye");
         Run(1.9f);
         Assert.Equal("Menu", ActiveScene);
         Run(0.2f);
         Assert.Equal("terrain", ActiveScene);
+
+        BuildDialogue();
+        Say("hi", "high", "I");
+        Assert.Equal("how are you", AiText);
+        Assert.Equal("good, see you later", oldText.text);
     }
 
     [Fact]

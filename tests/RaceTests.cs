@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -14,12 +15,18 @@ public class RaceTests : Host
     {
         Open("terrain");
         Save("L1", "6");
+        score = Race();
+        voice = Speaker("voice");
+    }
+
+    /// <summary>The terrain's bus with the score speaker, the lives panel and the score object.</summary>
+    VRscor Race()
+    {
         bus = Bus(Obj("bus3").transform);
         scoreSpeaker = Speaker("Audio Source", Obj("Image", Obj("Canvas", bus.transform.parent).transform).transform);
         var panel = Obj("Panel", Obj("Canvas", Obj("vocabRace", Obj("EX").transform).transform).transform).transform;
         (l1, l2) = (Ui<Image>("L1", panel), Ui<Image>("L2", panel));
-        score = Script<VRscor>("score", s => (s.right, s.wrong, s.fail) = (Clip("right"), Clip("wrong"), new Sprite()));
-        voice = Speaker("voice");
+        return Script<VRscor>("score", s => (s.right, s.wrong, s.fail) = (Clip("right"), Clip("wrong"), new Sprite()));
     }
 
     VRpoint Checkpoint(string expected, bool right = true)
@@ -115,9 +122,16 @@ public class RaceTests : Host
         point.Onpassed("i");
         Assert.True(Played(scoreSpeaker, score.wrong));
         Assert.Equal(new[] { "terrain" }, restarts);
-        Assert.InRange(Until(() => !bus), 0.95f, 1.05f);
+        VRscor copy = null;
+        SceneManager.sceneLoaded += _ => copy = Race();
+        Assert.InRange(Until(() => copy is not null), 0.95f, 1.05f);
         Assert.Equal("terrain", ActiveScene);
-        Assert.Equal((1, -1), (score.points, score.life));
+        Assert.Equal((1, 2), (score.points, score.life));
+        Engine.Frame();
+        Assert.False(copy);
+        Assert.False(point);
+        Checkpoint("box").Onpassed("i");
+        Assert.Same(score.fail, l2.sprite);
     }
 
     [Fact]
@@ -157,6 +171,8 @@ public class RaceTests : Host
     [Fact]
     public void The_lane_race_counts_the_flagged_lane_as_right()
     {
+        LaneRace("left");
+        var idle = lanePoint;
         var mid = LaneRace("mid");
         Enter(lanePoint, bus);
         Run(0.12f);
@@ -167,9 +183,18 @@ public class RaceTests : Host
         Enter(mid, bus);
         Assert.Equal(1, race.rightChoices);
         Assert.False(lanePoint.Right.activeSelf || lanePoint.Left.activeSelf);
+        Assert.True(idle.Right.activeSelf);
         voice.clip = null;
         Run(8f);
         Assert.Null(voice.clip);
+
+        Enter(lanePoint, bus);
+        SceneManager.LoadScene("terrain");
+        Engine.Frame();
+        mid = LaneRace("mid");
+        Enter(lanePoint, bus = Bus());
+        Enter(mid, bus);
+        Assert.Equal(1, race.rightChoices);
     }
 
     [Fact]

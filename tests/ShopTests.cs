@@ -66,6 +66,8 @@ public class ShopTests : Host
     public void Walk_through_follows_the_stations_and_locks_clicks_while_moving()
     {
         BuildShop();
+        shop.gameObject.SetActive(false);
+        shop.gameObject.SetActive(true);
         Assert.False(Shows("rightBTN") || Shows("LeftBTN"));
         Assert.True(Shows("UpBTN") && Shows("downBTN"));
 

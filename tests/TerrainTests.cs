@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -285,6 +286,17 @@ public class TerrainTests : Host
         Assert.Equal(respawn.position, car.position);
         Exit(right, bus);
         Assert.False(Shows(right, "ac"));
+
+        var old = lives;
+        var oldIcons = lives.lifepanel.Cast<Transform>().Select(t => t.GetComponent<Image>()).ToArray();
+        SceneManager.LoadScene("terrain");
+        Engine.Frame();
+        lives = null;
+        right = Branch("right");
+        Engine.Frame();
+        Enter(right, Bus());
+        Assert.Same(lives.incorr, Icons(lives)[2]);
+        Assert.Equal(new[] { old.corr, old.corr, old.incorr }, oldIcons.Select(i => i.sprite));
     }
 
     [Fact]
