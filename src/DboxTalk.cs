@@ -21,14 +21,14 @@ public class DboxTalk : MonoBehaviour {
         Playerstat Playerstats =  JsonUtility.FromJson<Playerstat>(json_p_s);
         level = Playerstats.level;
         milestone = Playerstats.milestone;
-        // The scene name is captured once, so after a scene load it still names the scene this
-        // object started in.
+        // Read again by each Talking, since this object outlives the scene it started in.
         scene = SceneManager.GetActiveScene().name;
     }
     void Awake(){
         DontDestroyOnLoad(gameObject);
     }
     public void Talking(){
+        Start();
         if(scene == "Shop" && level == "L1" && milestone == "3"){
             speaker.clip  = hardhat;
             speaker.Play();

@@ -60,6 +60,8 @@ public class Dialogue : MonoBehaviour {
 	/// </summary>
 	void getAnswer(string[] texts){
         answers = texts;
+		// Fewer than three alternatives are padded with empty ones, which match no answer.
+		if (answers != null && answers.Length < 3) answers = new List<string>(texts) { "", "", "" }.GetRange(0, 3).ToArray();
 		if (answers != null) {
 			conversation ();
 		}
@@ -164,8 +166,8 @@ public class Dialogue : MonoBehaviour {
                     correctanswers.Add("hey");
                     if (step == 1)
                     {
-                        // Checks the first three alternatives; fewer than three results throws
-                        // IndexOutOfRangeException.
+                        // Checks the first three alternatives; getAnswer pads fewer results with
+                        // empty ones.
                         if (correctanswers.Contains(answers[0].ToLower()) 
                             || correctanswers.Contains(answers[1].ToLower()) || correctanswers.Contains(answers[2].ToLower()))
                         {

@@ -51,10 +51,10 @@ public class Vocabmanager : MonoBehaviour {
         target = "barn";
         mainspeaker.clip = barn;
         vocabText.text = "BARN";
-        // Words advance every 2 s but speech repeats only every 8 s. Changes happen at 2, 4, 6, 8
-        // and 10 s. Speech plays at 1 s (barn) and 9 s (hedge). At 10 s the hedge branch ends the
-        // run.
-        InvokeRepeating("playVocab", 1f, 8f);
+        // Words advance every 2 s and each is spoken 1 s after it shows. Changes happen at 2, 4, 6,
+        // 8 and 10 s; speech plays at 1 s (barn), 3, 5, 7 and 9 s (hedge). At 10 s the hedge
+        // branch ends the run.
+        InvokeRepeating("playVocab", 1f, 2f);
 
         InvokeRepeating("ChangePegasus", 2f, 2f);
     }

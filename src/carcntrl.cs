@@ -18,6 +18,7 @@ public class carcntrl : MonoBehaviour
     public float staticStreeNgle;
     public float currentSpeed;
     public float topSpeed = 16f;
+    private float forwardTopSpeed;
     private float Forward, Turn, Brake;
     public float maxBrakeTorque = 2200f;
     private Rigidbody rb;
@@ -43,6 +44,7 @@ public class carcntrl : MonoBehaviour
         Camera component = gameObject.GetComponent<Camera>();
         component.fieldOfView = fieldOfView;
         rb = GetComponent<Rigidbody>();
+        forwardTopSpeed = topSpeed;
         // The centre of mass is taken from the local position of a scene object named "COM", so it
         // is only meaningful if COM sits directly under the car.
         rb.centerOfMass = GameObject.Find("COM").transform.localPosition;
@@ -123,12 +125,12 @@ public class carcntrl : MonoBehaviour
         if (accPressed == true)
         {
             Forward = 1.0f;
+            topSpeed = forwardTopSpeed;
         }
         else if (accREvPressed)
         {
             Forward = -1;
-            // Reversing lowers topSpeed to 5 and nothing here raises it again, so later speedRatio
-            // values stay based on 5.
+            // Reversing lowers topSpeed to 5; driving forward puts the Inspector's value back.
             topSpeed = 5;
         }
         else
@@ -166,14 +168,20 @@ public class carcntrl : MonoBehaviour
         var speed = Comp.velocity;
         currentSpeed = speed.magnitude;
         Debug.Log("TopSpeed is :" + topSpeed);
-        // Above 35 m/s the torque is not updated, so the wheels keep whatever torque was set last
-        // rather than dropping to zero.
+        // Above 35 m/s no drive torque is applied, so the car does not push on past that speed.
         if (currentSpeed < 35)
         {
             WheelBL.motorTorque = maxTorque * Forward;
             WheelBR.motorTorque = maxTorque * Forward;
             WheelFL.motorTorque = maxTorque * Forward;
             WheelFR.motorTorque = maxTorque * Forward;
+        }
+        else
+        {
+            WheelBL.motorTorque = 0;
+            WheelBR.motorTorque = 0;
+            WheelFL.motorTorque = 0;
+            WheelFR.motorTorque = 0;
         }
         // Brake torque is applied every step, so releasing the handbrake sets it back to zero.
         WheelBL.brakeTorque = maxBrakeTorque * Brake;

@@ -211,13 +211,13 @@ public class OtherSceneTests : Host
         Assert.Equal("BARN", words.vocabText.text);
         Run(1.04f);
         Assert.True(Played(words.mainspeaker, words.barn));
-        foreach (var (word, picture) in new[] { ("POND", "barn"), ("COTTAGE", "cottage"), ("FIELD", "field"), ("HEDGE", "hedge") })
+        foreach (var (word, picture, clip) in new[] { ("POND", "barn", words.pond), ("COTTAGE", "cottage", words.cottage), ("FIELD", "field", words.field), ("HEDGE", "hedge", words.hedge) })
         {
             Run(2f);
             Assert.Equal(word, words.vocabText.text);
             Assert.Equal(picture, new[] { words.pegasusOne, words.pegasuscottage, words.pegasusfield, words.pegasushedge }.Single(p => p.activeSelf).name);
+            Assert.True(Played(words.mainspeaker, clip));
         }
-        Assert.True(Played(words.mainspeaker, words.hedge));
 
         Run(1f);
         Assert.Equal("", words.vocabText.text);
@@ -293,7 +293,7 @@ public class OtherSceneTests : Host
 
         Say("hi", "high", "I");
         Assert.Equal("how are you", AiText);
-        Say("blue", "glue", "flew");
+        Say("blue");
         Assert.Equal("say i am good or fine", AiText);
         Say("I am fine", "fine", "find");
         Assert.Equal(("what color is this", "what"), (AiText, dialogue.intent));
@@ -313,7 +313,7 @@ public class OtherSceneTests : Host
         Assert.Equal("terrain", ActiveScene);
 
         BuildDialogue();
-        Say("hi", "high", "I");
+        Say("hi");
         Assert.Equal("how are you", AiText);
         Assert.Equal("good, see you later", oldText.text);
     }

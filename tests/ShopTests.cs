@@ -190,6 +190,13 @@ public class ShopTests : Host
         Engine.Frame();
         other.Talking();
         Assert.False(other.speaker.isPlaying);
+
+        Save("L1", "3");
+        speaker.clip = null;
+        SceneManager.LoadScene("terrain");
+        Engine.Frame();
+        talk.Talking();
+        Assert.Null(speaker.clip);
     }
 
     [Fact]

@@ -375,6 +375,14 @@ public class TerrainTests : Host
         Engine.Frame();
         Assert.All(Wheels(car), w => Assert.Equal(-100, w.motorTorque));
         Assert.Equal(5, car.topSpeed);
+        car.accREvRel();
+        car.acc();
+        Engine.Frame();
+        Assert.Equal(16, car.topSpeed);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 36);
+        car.accRel();
+        Engine.Frame();
+        Assert.All(Wheels(car), w => Assert.Equal(0, w.motorTorque));
         car.HandBreak();
         Engine.Frame();
         Assert.All(Wheels(car), w => Assert.Equal(2200, w.brakeTorque));
