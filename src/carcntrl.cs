@@ -37,12 +37,9 @@ public class carcntrl : MonoBehaviour
     void Start()
     {
 
-        // Requires a child named "CamInBack" holding a Camera; Find returns null otherwise and the
-        // next line throws.
-        Transform transform = this.transform.Find("CamInBack");
-        GameObject gameObject = transform.gameObject;
-        Camera component = gameObject.GetComponent<Camera>();
-        component.fieldOfView = fieldOfView;
+        // Requires a child named "CamInBack" holding a Camera; Find returns null otherwise and this
+        // line throws.
+        transform.Find("CamInBack").GetComponent<Camera>().fieldOfView = fieldOfView;
         rb = GetComponent<Rigidbody>();
         forwardTopSpeed = topSpeed;
         // The centre of mass is taken from the local position of a scene object named "COM", so it
@@ -153,20 +150,16 @@ public class carcntrl : MonoBehaviour
         // down.
         speedRatio = currentSpeed / topSpeed;
 
-        Transform engineSoundTransform = transform.Find("EngineSound");
-        AudioSource audioSourceA = engineSoundTransform.GetComponent<AudioSource>();
         // Pitch rises with the square root of speed; at speedRatio 0.25 the pitch is 1.5, at 1 it
         // is 2. A ratio above 1 pushes it past 2.
-        audioSourceA.pitch = Mathf.Sqrt(speedRatio) + 1.0f;
+        transform.Find("EngineSound").GetComponent<AudioSource>().pitch = Mathf.Sqrt(speedRatio) + 1.0f;
 
         // Steering narrows with speed: with staticStreeNgle 30 and speedRatio 1 the limit is 23
         // degrees.
         maxSteerAngle = staticStreeNgle - speedRatio * 7f;
         WheelFL.steerAngle = maxSteerAngle * Turn;
         WheelFR.steerAngle = maxSteerAngle * Turn;
-        var Comp = transform.GetComponent<Rigidbody>();
-        var speed = Comp.velocity;
-        currentSpeed = speed.magnitude;
+        currentSpeed = rb.velocity.magnitude;
         Debug.Log("TopSpeed is :" + topSpeed);
         // Above 35 m/s no drive torque is applied, so the car does not push on past that speed.
         if (currentSpeed < 35)
