@@ -28,47 +28,47 @@ public class Intro : MonoBehaviour {
     }
     void updateplayerlevel(string nextlevel)
     {
-        string psa;
-        psa = PlayerPrefs.GetString("player");
-        Playerstat ps1;
+        string json;
+        json = PlayerPrefs.GetString("player");
+        Playerstat player;
         // Expects a player record already saved under the "player" key.
-        ps1 = JsonUtility.FromJson<Playerstat>(psa);
+        player = JsonUtility.FromJson<Playerstat>(json);
 
-        print(ps1.level);
-        ps1.level = nextlevel;
+        print(player.level);
+        player.level = nextlevel;
 
         // Only level changes. The record is read, edited and written back under the same key.
-        psa = JsonUtility.ToJson(ps1);
-        PlayerPrefs.SetString("player", psa);
+        json = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString("player", json);
 
     }
     void updateplayerpocketmoney(int pocketmoney)
     {
-        string psa;
-        psa = PlayerPrefs.GetString("player");
-        Playerstat ps1;
-        ps1 = JsonUtility.FromJson<Playerstat>(psa);
+        string json;
+        json = PlayerPrefs.GetString("player");
+        Playerstat player;
+        player = JsonUtility.FromJson<Playerstat>(json);
 
-        print(ps1.level);
+        print(player.level);
         // Same read, edit and write as updateplayerlevel, changing only cashInPocket.
-        ps1.cashInPocket = pocketmoney;
+        player.cashInPocket = pocketmoney;
 
-        psa = JsonUtility.ToJson(ps1);
-        PlayerPrefs.SetString("player", psa);
+        json = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString("player", json);
 
     }
     void updateplayerstatbankDeposit(int deposit)
     {
-        string psa;
-        psa = PlayerPrefs.GetString("player");
-        Playerstat ps1;
-        ps1 = JsonUtility.FromJson<Playerstat>(psa);
+        string json;
+        json = PlayerPrefs.GetString("player");
+        Playerstat player;
+        player = JsonUtility.FromJson<Playerstat>(json);
 
-        print(ps1.level);
+        print(player.level);
         // Same pattern again, changing only moneyInSaving.
-        ps1.moneyInSaving = deposit;
+        player.moneyInSaving = deposit;
 
-        psa = JsonUtility.ToJson(ps1);
-        PlayerPrefs.SetString("player", psa);
+        json = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString("player", json);
     }
 }

@@ -21,16 +21,16 @@ public class LevelManager : MonoBehaviour {
     public Text mes;
     GameObject okbut;
     Playerstat ps = new Playerstat();
-    Playerstat pld = new Playerstat();
+    Playerstat savedPlayer = new Playerstat();
 
        // Use this for initialization
 	void Start () {
-        string psa;
+        string json;
 
         
-        psa = PlayerPrefs.GetString("player");
-        Playerstat ps1;
-        ps1 = JsonUtility.FromJson<Playerstat>(psa);
+        json = PlayerPrefs.GetString("player");
+        Playerstat player;
+        player = JsonUtility.FromJson<Playerstat>(json);
         
         // isThisMenuScene is only set here when true. In other scenes the Inspector value stays.
         if(SceneManager.GetActiveScene().name == "Menu")
@@ -218,11 +218,11 @@ public class LevelManager : MonoBehaviour {
     public void initializemenu()
     {
        
-        string psa;
+        string json;
 
-        psa = PlayerPrefs.GetString("player");
+        json = PlayerPrefs.GetString("player");
         // No stored record, or an empty one, starts registration.
-        if(psa == "")
+        if(json == "")
         {
             // Registration UI is only set up in the Menu scene. Elsewhere nothing changes.
             if (SceneManager.GetActiveScene().name == "Menu")
@@ -251,12 +251,12 @@ public class LevelManager : MonoBehaviour {
 
         }else
         {
-            Playerstat ps = JsonUtility.FromJson<Playerstat>(psa);
-            // pld keeps the loaded record for gameresume.
-            pld = ps;
+            Playerstat player = JsonUtility.FromJson<Playerstat>(json);
+            // savedPlayer keeps the loaded record for gameresume.
+            savedPlayer = player;
             menu_canvas.Find("panel").gameObject.SetActive(true);
             menu_canvas.Find("usern").gameObject.SetActive(false);
-            username = pld.username;
+            username = savedPlayer.username;
             level = "menu";
 
         }
@@ -275,15 +275,15 @@ public class LevelManager : MonoBehaviour {
 
         // Resume only acts on L1: it resets milestone to "1", saves, and loads posttask. For sc1
         // or any other level it does nothing.
-        level = pld.level;
+        level = savedPlayer.level;
         
         switch(level)
         {
             case "L1":
-                pld.milestone = "1";
-                string psa;
-                psa = JsonUtility.ToJson(pld);
-                PlayerPrefs.SetString("player", psa);
+                savedPlayer.milestone = "1";
+                string json;
+                json = JsonUtility.ToJson(savedPlayer);
+                PlayerPrefs.SetString("player", json);
                 SceneManager.LoadScene("posttask");
                
                 // LoadScene does not switch scenes until the next frame, so these lines still run.

@@ -338,11 +338,11 @@ public class Player : MonoBehaviour
                             // Only the first order is examined: a match removes it and destroys
                             // the object, otherwise one life is lost. Break ends the loop either
                             // way, so removing from the list does not break the foreach.
-                            foreach (string wah in order)
+                            foreach (string item in order)
                             {
-                                if (wah == GOname)
+                                if (item == GOname)
                                 {
-                                    order.Remove(wah);
+                                    order.Remove(item);
                                     speakOUt(goods.helmet);
                                     print("removed from list");
                                     i++;
@@ -447,11 +447,11 @@ public class Player : MonoBehaviour
             if (name == goods.helmet || name == "milk")
             {
                 int i = 0;
-                foreach (string wah in order)
+                foreach (string item in order)
                 {
-                    if (wah == name)
+                    if (item == name)
                     {
-                        order.Remove(wah);
+                        order.Remove(item);
                         speakOUt(goods.helmet);
                         print("removed from list");
                         i++;

@@ -27,18 +27,18 @@ public class Vocabracechoices : MonoBehaviour {
             String localname = this.gameObject.name;
 
             // Needs at least one child; that child's name is the word.
-            String obgjName = this.gameObject.transform.GetChild(0).gameObject.name;
+            String objName = this.gameObject.transform.GetChild(0).gameObject.name;
             // Objects not named leftVoc, rightVoc or midVoc raise nothing.
             switch (localname)
             {
                 case "leftVoc":
-                    Onchoiced("left",obgjName);
+                    Onchoiced("left",objName);
                     break;
                 case "rightVoc":
-                    Onchoiced("right",obgjName);
+                    Onchoiced("right",objName);
                     break;
                 case "midVoc":
-                    Onchoiced("mid",obgjName);
+                    Onchoiced("mid",objName);
                     break;
             }
 

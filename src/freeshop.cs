@@ -28,18 +28,18 @@ public class freeshop : MonoBehaviour {
     {
         // The milestone is written before the ad is shown, so it is saved even if the ad is
         // skipped, fails or is not ready.
-        string pl = PlayerPrefs.GetString ("player");
-        if (pl == "") {
+        string json = PlayerPrefs.GetString ("player");
+        if (json == "") {
             // A new record has only milestone set; its level keeps the default for Playerstat.
-            Playerstat o = new Playerstat();
-            o.milestone = "free";
-            pl = JsonUtility.ToJson(o);
-            PlayerPrefs.SetString("player",pl);
+            Playerstat player = new Playerstat();
+            player.milestone = "free";
+            json = JsonUtility.ToJson(player);
+            PlayerPrefs.SetString("player",json);
         } else {
-            Playerstat h = JsonUtility.FromJson<Playerstat>(pl);
-            h.milestone = "free";
-            pl=  JsonUtility.ToJson(h);
-			PlayerPrefs.SetString("player" , pl);
+            Playerstat player = JsonUtility.FromJson<Playerstat>(json);
+            player.milestone = "free";
+            json=  JsonUtility.ToJson(player);
+			PlayerPrefs.SetString("player" , json);
         }
         temp.text = "free shop clicked";
         // If the ad is not ready nothing further happens and the shop is not opened.
