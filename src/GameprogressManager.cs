@@ -100,11 +100,11 @@ public class GameprogressManager : MonoBehaviour
 
                     if (life[i])
                     {
-                        lives[(i)].GetComponent<Image>().sprite = corr;
+                        lives[i].GetComponent<Image>().sprite = corr;
                     }
                     else if (!life[i])
                     {
-                        lives[(i)].GetComponent<Image>().sprite = incorr;
+                        lives[i].GetComponent<Image>().sprite = incorr;
                     }
                 }
             }

@@ -118,7 +118,7 @@ public class HighlightNearestFace : MonoBehaviour
 		}
 
 		// Then divide by total
-		float len = (float)face.distinctIndices.Length;
+		float len = face.distinctIndices.Length;
 		center.x /= len;
 		center.y /= len;
 		center.z /= len;

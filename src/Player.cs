@@ -328,13 +328,11 @@ public class Player : MonoBehaviour
 
 
                         GameObject targetGO = hit.collider.gameObject;
-                        float distance = hit.distance;
                         string GOname = hit.collider.name;
                         // Only helmet and milk hits are judged; other colliders change neither
                         // orders nor lives.
                         if (GOname == goods.helmet || GOname == "milk" )
                         {
-                            int i = 0;
                             // Only the first order is examined: a match removes it and destroys
                             // the object, otherwise one life is lost. Break ends the loop either
                             // way, so removing from the list does not break the foreach.
@@ -345,7 +343,6 @@ public class Player : MonoBehaviour
                                     order.Remove(item);
                                     speakOUt(goods.helmet);
                                     print("removed from list");
-                                    i++;
                                     Destroy(targetGO);
                                     break;
                                 }
@@ -441,20 +438,17 @@ public class Player : MonoBehaviour
     public void pickupOrpush(GameObject GO, string GOname, float distance)
     {
         
-        string name = GOname;
         if (distance < pickdistance)
         {
-            if (name == goods.helmet || name == "milk")
+            if (GOname == goods.helmet || GOname == "milk")
             {
-                int i = 0;
                 foreach (string item in order)
                 {
-                    if (item == name)
+                    if (item == GOname)
                     {
                         order.Remove(item);
                         speakOUt(goods.helmet);
                         print("removed from list");
-                        i++;
                         Destroy(GO);
                         break;
                     }

@@ -264,7 +264,7 @@ public class RaycastTest : MonoBehaviour {
                     InfoPanel.gameObject.SetActive(true);
                     // Most items rely on the 3D child object and clear the sprite. Only a few
                     // items set their own picture.
-                    infoimage.sprite = empty; ;
+                    infoimage.sprite = empty;
                     objtr = InfoPanel.Find("Obj").transform.Find(name);
                     InfoPanellText.text = "P L I E R S";
                     SpeakOUtItemAfterRemove(name);
@@ -627,7 +627,6 @@ public class RaycastTest : MonoBehaviour {
                 if (order.Contains(Objname))
                 {
                     print("order ok");
-                    var count = 0;
                     // Removing an item during foreach would invalidate the enumerator, so the
                     // match breaks right after removing it; other entries are passed over.
                     foreach (var item in order)
@@ -639,7 +638,6 @@ public class RaycastTest : MonoBehaviour {
                             order.Remove(item);
                             print("removed from list");
                             
-                            count++;
                             SpeakOUtItemAfterRemove(item);
                             // The object is destroyed only after it has been removed from the
                             // list, so each tap uses up exactly one order entry.
